@@ -1,0 +1,8 @@
+// Stand-in for Fenlalio.CommonLibrary's ProcessInfo.
+namespace Fenlalio.CommonLibrary.EntitiesBase
+{
+    //--------------------------------------------------------------------------
+    public class ProcessInfo
+    {
+    }
+}

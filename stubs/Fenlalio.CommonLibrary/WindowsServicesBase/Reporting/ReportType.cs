@@ -1,0 +1,10 @@
+// Stand-in for Fenlalio.CommonLibrary's ReportType.
+namespace Fenlalio.CommonLibrary.WindowsServicesBase.Reporting
+{
+    //--------------------------------------------------------------------------
+    public enum ReportType
+    {
+        Information,
+        Error
+    }
+}
